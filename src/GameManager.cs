@@ -1316,6 +1316,8 @@ public class GameManager : Singleton<GameManager>
             Singleton<FreeCoinTimerManager>.instance.mIsRunTimer = false;
 
             Singleton<CachedManager>.instance.Camera_AudioListener.enabled = false;
+
+            SetNotification();
         }
         else
         {
