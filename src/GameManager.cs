@@ -348,8 +348,8 @@ public class GameManager : Singleton<GameManager>
         //스폐셜 카운트 
         mActor_UseSpecialCount = 0;
 
-        // Only one play-time timer runs at a time. StopUserGamePlayTimer stops it but does not set
-        // the handle to null, so a later retry will not start a new timer.
+        // Only one play-time timer runs at a time. StopUserGamePlayTimer stops it and clears the
+        // handle, so a retry after game over starts a new timer.
         if(mUserGamePlayTimer == null)
         {
             mUserGamePlayTimer = StartCoroutine(GamePlayTimer());
@@ -372,6 +372,7 @@ public class GameManager : Singleton<GameManager>
         if (mUserGamePlayTimer != null)
         {
             StopCoroutine(mUserGamePlayTimer);
+            mUserGamePlayTimer = null;
             // Play time is reported in whole seconds and then reset to zero, so each report covers
             // one stretch of play.
             Singleton<AnalyticsManager>.instance.CustomEvent("game over", "playtime", (int)mUserGamePlayTime);
@@ -1321,8 +1322,8 @@ public class GameManager : Singleton<GameManager>
         }
         else
         {
-            // On resume the listener is always re-enabled, even when mIsSound_On is false.
-            Singleton<CachedManager>.instance.Camera_AudioListener.enabled = true;
+            // On resume the listener follows the sound option, as at launch.
+            Singleton<CachedManager>.instance.Camera_AudioListener.enabled = mIsSound_On;
             // On resume, only the time-based free-coin fields are reloaded from storage.
             LoadData_ExitDataTime();
             LoadData_FreeCoinTimer();

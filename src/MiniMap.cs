@@ -17,6 +17,8 @@ public class MiniMap : Singleton<MiniMap>
     {
         if (GameManager.mIsInGamePlaying == true)
         {
+            mNum = 0;
+
             // 1등 유저가 플레이어 일때
             if (GameManager.mPlayerData == GameManager.mUserList[0])
             {
@@ -46,10 +48,9 @@ public class MiniMap : Singleton<MiniMap>
                 // AI 유저가 유저를 처치한 유저가 아닐때
                 if (GameManager.mUserList[i] != Singleton<CachedManager>.instance.mUserKilledByAI)
                 {
+                    // Cursors are filled in order; the ones left over are parked below.
+                    mMiniMapCurser[mNum].localPosition = GameManager.mUserList[i].CachedTransform.localPosition * 0.5066f;
                     mNum++;
-                    // The cursor slot is rank minus one, so ranks 2 to 25 fill slots 0 to 23. The
-                    // user count must not exceed 26.
-                    mMiniMapCurser[i - 1].localPosition = GameManager.mUserList[i].CachedTransform.localPosition * 0.5066f;
                 }                
                 // 유저를 처치한 유저일때
                 else

@@ -17,7 +17,7 @@ public class PlaySpriteEffect : MonoBehaviour
 
     private Coroutine EffectCoroutine;
 
-    private void Enable()
+    private void OnEnable()
     {
         if (mEffect_Sprite.Count != 0)
         {

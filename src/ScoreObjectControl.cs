@@ -75,10 +75,10 @@ public class ScoreObjectControl : BaseGameObject
         // 캐릭터 종류에 상관없이 크리티컬 확률을 계산함
         mCriticalNum = Random.Range(0, 100);
 
-        // The roll is 0 to 99 and passes when it is at most mCritical, so mCritical 10 passes on
-        // 11 rolls in 100. A critical counts double damage, so 15 damage destroys a shape with 30
+        // The roll is 0 to 99 and passes when it is below mCritical, so mCritical 10 passes on 10
+        // rolls in 100. A critical counts double damage, so 15 damage destroys a shape with 30
         // HP. Critical hits need an attacker.
-        if (tObject != null && mCriticalNum <= tObject.mCritical) // 타겟에게 유리한 확률일 경우
+        if (tObject != null && mCriticalNum < tObject.mCritical) // 타겟에게 유리한 확률일 경우
         {
             if (mCurrentHP <= tDamage * 2) // 원형의 체력이 들어온 데미지보다 작거나 같을 경우
             {
