@@ -43,7 +43,7 @@ namespace UnityEngine
         }
 
         private static List<Collider2D> sColliders = new List<Collider2D>();
-        private static HashSet<long> sTouching = new HashSet<long>();
+        private static Dictionary<long, Collider2D[]> sTouching = new Dictionary<long, Collider2D[]>();
         private static int sNextId;
 
         internal static void Add(Collider2D tCollider)
@@ -102,7 +102,7 @@ namespace UnityEngine
             }
             tShapes.Sort((a, b) => (a.mCenter.x - a.mExtent.x).CompareTo(b.mCenter.x - b.mExtent.x));
 
-            HashSet<long> tTouching = new HashSet<long>();
+            Dictionary<long, Collider2D[]> tTouching = new Dictionary<long, Collider2D[]>();
             List<Shape[]> tEnters = new List<Shape[]>();
             for (int i = 0; i < tShapes.Count; i++)
             {
@@ -113,8 +113,8 @@ namespace UnityEngine
                     if (Math.Abs(a.mCenter.y - b.mCenter.y) < a.mExtent.y + b.mExtent.y && Overlap(a, b))
                     {
                         long tKey = ((long)Math.Min(a.mCollider.mId, b.mCollider.mId) << 32) | (uint)Math.Max(a.mCollider.mId, b.mCollider.mId);
-                        tTouching.Add(tKey);
-                        if (!sTouching.Contains(tKey))
+                        tTouching[tKey] = new[] { a.mCollider, b.mCollider };
+                        if (!sTouching.ContainsKey(tKey))
                         {
                             tEnters.Add(new[] { a, b });
                         }
@@ -132,6 +132,15 @@ namespace UnityEngine
                 if (Valid(tPair[0].mCollider) && Valid(tPair[1].mCollider))
                 {
                     Host.SendToObject(tPair[1].mCollider.gameObject, "OnTriggerEnter2D", tPair[0].mCollider);
+                }
+            }
+
+            // A collider switched off meanwhile has left its contacts.
+            foreach (long tKey in new List<long>(sTouching.Keys))
+            {
+                if (!Valid(sTouching[tKey][0]) || !Valid(sTouching[tKey][1]))
+                {
+                    sTouching.Remove(tKey);
                 }
             }
         }

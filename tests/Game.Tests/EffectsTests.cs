@@ -41,4 +41,12 @@ public class EffectsTests : GameTest
         Host.Run(1f);
         Assert.True(tObject.activeSelf);
     }
+
+    // Job 18: the FPS label shows the frame time and rate.
+    [Fact]
+    public void FpsLabel()
+    {
+        Host.Run(2f);
+        Assert.Equal("16.7 ms (60 fps)", GUI.lastLabel);
+    }
 }

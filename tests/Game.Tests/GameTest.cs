@@ -69,13 +69,13 @@ public abstract class GameTest : IDisposable
         Host.Run(3f);
     }
 
-    // Moves a bot far from everything, so that only the test's own calls touch it.
+    // The tIndex-th bot still flying.
     protected static Flight_AI Bot(int tIndex = 0)
     {
         Flight_AI tBot = null;
         foreach (FlightObjectControl tFlight in GameManager.mUserList)
         {
-            if (tFlight is Flight_AI tAI && tIndex-- == 0)
+            if (tFlight is Flight_AI tAI && !tAI.mIsDestroy && tIndex-- == 0)
             {
                 tBot = tAI;
             }

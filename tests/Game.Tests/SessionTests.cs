@@ -29,4 +29,31 @@ public class SessionTests : GameTest
         Host.Pause(false);
         Assert.False(Cached.Camera_AudioListener.enabled);
     }
+
+    // Job 20: the typed nickname names the player's plane and is saved; buttons click.
+    [Fact]
+    public void NicknameAndButtonSound()
+    {
+        Scene.NickNameInput.SetText("Ace");
+        Game.SetUser_NickName(Scene.NickNameInput);
+        Game.Btn_SoundPlay();
+        Play();
+
+        Assert.Equal("Ace", Player.mFlight_Profile_NickName.text);
+        Assert.Equal("Ace", PlayerPrefs.GetString("LastNickName"));
+        Assert.Equal("mButton_Clip", Singleton<SoundManager>.instance.mEffectSource.played[0].name);
+    }
+
+    // Job 20: signing in reports the achievements already earned.
+    [Fact]
+    public void SignInReportsEarnedAchievements()
+    {
+        PlayerPrefs.SetInt("First", 1);
+        PlayerPrefs.SetInt("User_TotalKill", 30);
+        PlayerPrefs.SetInt("UserData_FlightOpen_2", 1);
+        Launch();
+
+        Assert.True(GameManager.mIsGoogleLogin);
+        Assert.Equal(new[] { "YOUR_ACHIEVEMENT_ID_KILL_1", "YOUR_ACHIEVEMENT_ID_KILL_25", "YOUR_ACHIEVEMENT_ID_FLIGHT_2" }, Social.reported);
+    }
 }
