@@ -48,9 +48,29 @@ public static class Program
         return float.Parse(tWord, CultureInfo.InvariantCulture);
     }
 
+    // Whether the button a command stands for is on the screen.
+    private static bool Shown(string tCommand)
+    {
+        CachedManager tCached = Singleton<CachedManager>.instance;
+        switch (tCommand)
+        {
+            case "select": case "buy": case "nick": case "play": return UIWindowMain.instance.mIsOpen;
+            case "continue": case "giveup": return UIWindowContinueMsg.instance.mIsOpen;
+            case "retry": return UIWindowResult.instance.mIsOpen;
+            case "skill": return GameManager.mIsInGamePlaying && tCached.mSkillBtn_Img.enabled;
+            case "up": return GameManager.mIsInGamePlaying && tCached.mSkillUP_Menu.activeSelf;
+            default: return true;
+        }
+    }
+
     private static bool Do(string[] tWords)
     {
         GameManager tGame = Singleton<GameManager>.instance;
+        if (!Shown(tWords[0]))
+        {
+            Console.WriteLine("  that button is not on the screen");
+            return true;
+        }
         switch (tWords[0])
         {
             case "select":
@@ -89,6 +109,10 @@ public static class Program
                 UIWindowResult.instance.Btn_Retry();
                 break;
             case "ad":
+                if (!Scene.AdManager.IsReadyRewardAD_Unity())
+                {
+                    Console.WriteLine("  no ad is ready");
+                }
                 Scene.AdManager.Show_RewardAD((int)Number(tWords[1]));
                 break;
             case "pause":

@@ -10,6 +10,8 @@ public class RankingTests : GameTest
     {
         GameManager.mUser_NickName = "Ace";
         Play();
+        // Frozen, so that no score changes after the ranking is drawn.
+        GameManager.mTimeScale = 0;
         Player.GetScore(100000, false);
         Flight_AI tKiller = Bot(3);
         Cached.mUserKilledByAI = tKiller;
@@ -31,6 +33,7 @@ public class RankingTests : GameTest
     public void PlayerBelowTheTopFour()
     {
         Play();
+        GameManager.mTimeScale = 0;
         Flight_AI tTop = Bot(9);
         for (int i = 0; i < 10; i++)
         {
