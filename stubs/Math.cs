@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 one => new Vector2(1, 1);
-        public static Vector2 up => new Vector2(0, 1);
-        public static Vector2 right => new Vector2(1, 0);
 
         public float magnitude => MathF.Sqrt(x * x + y * y);
 
@@ -216,13 +214,9 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = MathF.PI;
         public const float Deg2Rad = MathF.PI / 180f;
-        public const float Rad2Deg = 180f / MathF.PI;
 
         public static float Max(float a, float b) => a > b ? a : b;
-        public static float Min(float a, float b) => a < b ? a : b;
-        public static float Abs(float f) => MathF.Abs(f);
         public static float Clamp01(float f) => f < 0 ? 0 : (f > 1 ? 1 : f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }

@@ -167,16 +167,6 @@ namespace UnityEngine
             return default;
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T tFound = GetComponent<T>();
-            for (int i = 0; tFound == null && i < transform.childCount; i++)
-            {
-                tFound = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
-            }
-            return tFound;
-        }
-
         public bool CompareTag(string tag)
         {
             return this.tag == tag;

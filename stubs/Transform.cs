@@ -19,12 +19,6 @@ namespace UnityEngine
         public Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent
-        {
-            get { return mParent; }
-            set { SetParent(value, true); }
-        }
-
         public int childCount
         {
             get { return mChildren.Count; }
@@ -79,11 +73,6 @@ namespace UnityEngine
         {
             get { return mParent is null ? localRotation : mParent.rotation * localRotation; }
             set { localRotation = mParent is null ? value : Quaternion.Inverse(mParent.rotation) * value; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
         }
 
         public Vector3 TransformPoint(Vector3 tPoint)
