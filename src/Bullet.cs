@@ -18,7 +18,6 @@ public class Bullet : ObjectBase
 
     public float mLifeTime = 2f;    // 비행 시간
 
-    private int mBulletType;
     private int mMoveType;
     private int mAllyNum;
     private int mDamage;
@@ -27,9 +26,8 @@ public class Bullet : ObjectBase
     private Vector3 mDirection;
     private FlightObjectControl mOwner;
 
-    public void InitBullet(int tBulletType, int tAllyNum, int tDamage, int tMoveType, float tSpeed, Vector3 tDirection, FlightObjectControl tOwner)
+    public void InitBullet(int tAllyNum, int tDamage, int tMoveType, float tSpeed, Vector3 tDirection, FlightObjectControl tOwner)
     {
-        mBulletType = tBulletType;
         mAllyNum = tAllyNum;
         mDamage = tDamage;
         mMoveType = tMoveType;

@@ -6,6 +6,6 @@ public static class BulletManager
     public static void SpawnBullet(int tBulletType, int tAllyNum, int tDamage, int tMoveType, float tSpeed, Vector3 tDirection, Vector3 tPosition, FlightObjectControl tOwner)
     {
         Bullet tBullet = ObjectPool.Spawn<Bullet>("@Bullet", tPosition, Singleton<GameSceneManager>.instance.mInGameSceneObject.transform);
-        tBullet.InitBullet(tBulletType, tAllyNum, tDamage, tMoveType, tSpeed, tDirection, tOwner);
+        tBullet.InitBullet(tAllyNum, tDamage, tMoveType, tSpeed, tDirection, tOwner);
     }
 }
