@@ -3,6 +3,7 @@
 // the screen shows after each.
 using System;
 using System.Globalization;
+using System.Linq;
 using Assets.SimpleAndroidNotifications;
 using UnityEngine;
 
@@ -138,8 +139,28 @@ public static class Program
         if (Host.IsPaused) return "paused";
         if (UIWindowMain.instance.mIsOpen) return "main (plane " + GameManager.mMainFlightType + (GameManager.mUser_FlightOpen[GameManager.mMainFlightType] ? ", unlocked)" : ", locked)");
         if (UIWindowContinueMsg.instance.mIsOpen) return "continue?";
-        if (UIWindowResult.instance.mIsOpen) return "result: score " + UIWindowResult.instance.mScore_Text.text + ", kills " + UIWindowResult.instance.mKill_Text.text + ", coins " + UIWindowResult.instance.mCoin_Text.text;
+        if (UIWindowResult.instance.mIsOpen) return "result: score " + UIWindowResult.instance.mScore_Text.text + ", kills " + UIWindowResult.instance.mKill_Text.text + ", coins " + UIWindowResult.instance.mCoin_Text.text
+            + ", best score " + UIWindowResult.instance.mBestScore_Text.text + ", best kills " + UIWindowResult.instance.mBestKill_Text.text;
         return "in game";
+    }
+
+    // The minimap's markers as their local positions; a marker parked at 9999 is hidden.
+    private static string MiniMapLine()
+    {
+        MiniMap tMiniMap = Singleton<MiniMap>.instance;
+        Vector2 tPlayer = tMiniMap.mMiniMapPlayer.localPosition;
+        string tLine = "minimap: you " + tPlayer;
+        if (tMiniMap.mMiniMapCrown.localPosition.x != 9999)
+        {
+            tLine += "  crown " + (Vector2)tMiniMap.mMiniMapCrown.localPosition;
+        }
+        if (tMiniMap.mMiniMapSkull.localPosition.x != 9999)
+        {
+            tLine += "  skull " + (Vector2)tMiniMap.mMiniMapSkull.localPosition;
+        }
+        var tNearest = tMiniMap.mMiniMapCurser.Select(t => (Vector2)t.localPosition).Where(t => t.x != 9999)
+            .OrderBy(t => (t - tPlayer).magnitude).Take(3);
+        return tLine + "  nearest " + string.Join(" ", tNearest);
     }
 
     private static void Show()
@@ -152,6 +173,11 @@ public static class Program
             Console.WriteLine("  " + tCached.mUserLevel_Text.text + "  EXP " + tUser.mFlight_Profile_Exp.text + "  " + tCached.mUserSkillPoint_Text.text
                 + "  HP " + tUser.mCurrentHP + "/" + tUser.mMaxHP + "  coins " + tUser.mGetTotalCoin + "  kills " + tUser.mKillCount
                 + "  skill " + (tCached.mSkillBtn_Img.enabled ? "ready" : "cooling") + "  at " + tUser.CachedTransform.position);
+            Console.WriteLine("  " + MiniMapLine());
+            if (tCached.mKilledAniObject.activeSelf)
+            {
+                Console.WriteLine("  you shot down " + tCached.mKilledNickName.text);
+            }
             if (tUser.mIsDestroy)
             {
                 Console.WriteLine("  shot down by " + (tCached.mUserKilledByAI != null ? tCached.mUserKilledByAI.mObject_NickName

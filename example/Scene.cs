@@ -117,6 +117,7 @@ public static class Scene
         for (int i = 0; i < 5; i++)
         {
             tCached.mRanking_MyFrame[i] = Make("RankMyFrame" + i, tHUD, true);
+            tCached.mRanking_MyFrame[i].SetActive(false);
         }
         tCached.mRanking_5_Number = Add<TMP_Text>("Rank5Number", tHUD);
 
