@@ -48,6 +48,7 @@ public class Flight_User : FlightObjectControl
         mSkill_CoolTime_Img = Singleton<CachedManager>.instance.mSkillBtn_CoolImg;
         // The skill button stays hidden until Update sees the skill cooldown reach zero.
         Singleton<CachedManager>.instance.mSkillBtn_Img.enabled = false;
+        mIsActiveSkillBtn = false;
 
         mFlight_Profile_NickName.SetText(mObject_NickName);
 

@@ -85,6 +85,7 @@ public class SubFlightControl : ObjectBase
     }
     protected float mCurrentAttackSpeedTimer = 0;
     protected Coroutine mAttackCooltimeCheckCoroutine = null;
+    protected Coroutine mSkillDurationCoroutine = null;
 
 
     protected IEnumerator AttackCooltimeCheckUpdate()
@@ -134,7 +135,12 @@ public class SubFlightControl : ObjectBase
             mAttackCooltimeCheckCoroutine = StartCoroutine(AttackCooltimeCheckUpdate());
         }
 
-        StartCoroutine(Skill_Duration(tTime));
+        // A new activation restarts the duration, so an earlier one can't end it early.
+        if (mSkillDurationCoroutine != null)
+        {
+            StopCoroutine(mSkillDurationCoroutine);
+        }
+        mSkillDurationCoroutine = StartCoroutine(Skill_Duration(tTime));
     }
     /// <summary>
     /// 서브 비행기 스킬 비활성화

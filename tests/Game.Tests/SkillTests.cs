@@ -113,7 +113,13 @@ public class SkillTests : GameTest
         Host.Run(1f);
         Assert.NotEqual(tOrbit.z, tDrones.transform.localRotation.z);
         Assert.True(Bullets() > 0);
-        Host.Run(Player.mStatData.Special_DroneTime);
+        // Drones called again while they still fly stay their own full time.
+        Host.Run(5f);
+        Player.mCurrentSkillCoolTimer = 0;
+        Player.Btn_UseSkill();
+        Host.Run(5f);
+        Assert.True(tDrones.mIsActive);
+        Host.Run(Player.mStatData.Special_DroneTime - 4f);
         Assert.False(tDrones.mIsActive);
         Assert.False(tDrones.mSubFlight_Trans[0].gameObject.activeSelf);
 
