@@ -245,7 +245,7 @@ public class GameManager : Singleton<GameManager>
         }
 
         tUser.mObject_NickName = mUser_NickName;
-        tUser.InitFlight((int)mActor_FlightType, 0);
+        tUser.InitFlight(mActor_FlightType, 0);
         mPlayerData = tUser;
 
         mUserList.Add(tUser);
@@ -509,13 +509,13 @@ public class GameManager : Singleton<GameManager>
     }
 
     // Rank 관련
-    public void RankSetDisplay(int tNum, bool mIsMyRank)
+    public void RankSetDisplay(int tNum, bool tIsMyRank)
     {
         // Nothing is drawn while there is no player plane, which is the case after
         // DeleteUser_InGame sets mPlayerData to null.
         if (mPlayerData != null)
         {
-            if (!mIsMyRank)
+            if (!tIsMyRank)
             {
                 //컴포넌트 내용 바꾸기
                 Singleton<CachedManager>.instance.mRanking_NickName[tNum].SetText(Rank[tNum].mObject_NickName);
@@ -530,7 +530,7 @@ public class GameManager : Singleton<GameManager>
                 }
                 else
                 {
-                    Singleton<CachedManager>.instance.mRanking_Gauge[tNum].fillAmount = (float)Rank[tNum].mGetTotalExp / (float)mRankTopScore;
+                    Singleton<CachedManager>.instance.mRanking_Gauge[tNum].fillAmount = (float)Rank[tNum].mGetTotalExp / mRankTopScore;
                 }
 
                 if (tNum == 4)
@@ -557,7 +557,7 @@ public class GameManager : Singleton<GameManager>
                     }
                     else
                     {
-                        Singleton<CachedManager>.instance.mRanking_Gauge[tNum].fillAmount = (float)mPlayerData.mGetTotalExp / (float)mRankTopScore;
+                        Singleton<CachedManager>.instance.mRanking_Gauge[tNum].fillAmount = (float)mPlayerData.mGetTotalExp / mRankTopScore;
                     }
 
                     // The player's actual place is shown 1-based, so index 7 is shown as "8".
@@ -575,7 +575,7 @@ public class GameManager : Singleton<GameManager>
                     }
                     else
                     {
-                        Singleton<CachedManager>.instance.mRanking_Gauge[tNum].fillAmount = (float)Rank[tNum].mGetTotalExp / (float)mRankTopScore;
+                        Singleton<CachedManager>.instance.mRanking_Gauge[tNum].fillAmount = (float)Rank[tNum].mGetTotalExp / mRankTopScore;
                     }
                     Singleton<CachedManager>.instance.mRanking_FlightImg[tNum].sprite = Singleton<CachedManager>.instance.mUserFlight_Sprite[Rank[tNum].mFlightType_Num];
                     // In the branch where the player is in the top five, slot 4's image is also
@@ -1000,8 +1000,7 @@ public class GameManager : Singleton<GameManager>
             PlayerPrefs.SetInt("First", 1);
             // The exit time stored on first run is the string form of DateTime's default value,
             // not the current time.
-            DateTime tDataEx = new DateTime();
-            mExitDataTime = tDataEx.ToString();
+            mExitDataTime = new DateTime().ToString();
 
             mFreeCoinTimer = 0f;
 
@@ -1063,7 +1062,7 @@ public class GameManager : Singleton<GameManager>
         {
             // Missing keys leave the flags untouched. Any stored value other than 0 counts as
             // unlocked.
-            if (PlayerPrefs.HasKey("UserData_FlightOpen_" + i).Equals(true))
+            if (PlayerPrefs.HasKey("UserData_FlightOpen_" + i))
             {
                 if (PlayerPrefs.GetInt("UserData_FlightOpen_" + i) == 0)
                 {
@@ -1080,7 +1079,7 @@ public class GameManager : Singleton<GameManager>
     //옵션정보 불러오기
     public static void LoadData_Option()
     {
-        if (PlayerPrefs.HasKey("Option_Sound").Equals(true))
+        if (PlayerPrefs.HasKey("Option_Sound"))
         {
             if (PlayerPrefs.GetInt("Option_Sound") == 0)
             {
@@ -1092,7 +1091,7 @@ public class GameManager : Singleton<GameManager>
             }
         }
 
-        if (PlayerPrefs.HasKey("Option_Control").Equals(true))
+        if (PlayerPrefs.HasKey("Option_Control"))
         {
             if (PlayerPrefs.GetInt("Option_Control") == 0)
             {
@@ -1104,7 +1103,7 @@ public class GameManager : Singleton<GameManager>
             }
         }
 
-        if (PlayerPrefs.HasKey("Option_MiniMap").Equals(true))
+        if (PlayerPrefs.HasKey("Option_MiniMap"))
         {
             if (PlayerPrefs.GetInt("Option_MiniMap") == 0)
             {
@@ -1120,7 +1119,7 @@ public class GameManager : Singleton<GameManager>
     //재화 정보
     public static void LoadData_UserCoin()
     {
-        if (PlayerPrefs.HasKey("UserData_Coin").Equals(true))
+        if (PlayerPrefs.HasKey("UserData_Coin"))
         {
             mUser_Coin = PlayerPrefs.GetInt("UserData_Coin");
         }
@@ -1129,7 +1128,7 @@ public class GameManager : Singleton<GameManager>
     //유저 마지막 닉네임
     public static void LoadData_LastNickName()
     {
-        if (PlayerPrefs.HasKey("LastNickName").Equals(true))
+        if (PlayerPrefs.HasKey("LastNickName"))
         {
             mUser_NickName = PlayerPrefs.GetString("LastNickName");
         }
@@ -1138,7 +1137,7 @@ public class GameManager : Singleton<GameManager>
     //베스트 스코어  
     public static void LoadData_BestScore()
     {
-        if (PlayerPrefs.HasKey("User_BestScore").Equals(true))
+        if (PlayerPrefs.HasKey("User_BestScore"))
         {
             mUser_BestScore = PlayerPrefs.GetInt("User_BestScore");
         }
@@ -1147,7 +1146,7 @@ public class GameManager : Singleton<GameManager>
     //베스트 킬
     public static void LoadData_BestKill()
     {
-        if (PlayerPrefs.HasKey("User_BestKill").Equals(true))
+        if (PlayerPrefs.HasKey("User_BestKill"))
         {
             mUser_BestKill = PlayerPrefs.GetInt("User_BestKill");
         }
@@ -1156,7 +1155,7 @@ public class GameManager : Singleton<GameManager>
     //총 킬
     public static void LoadData_TotalKill()
     {
-        if (PlayerPrefs.HasKey("User_TotalKill").Equals(true))
+        if (PlayerPrefs.HasKey("User_TotalKill"))
         {
             mUser_TotalKill = PlayerPrefs.GetInt("User_TotalKill");
         }
@@ -1165,7 +1164,7 @@ public class GameManager : Singleton<GameManager>
     // 리뷰 Clear
     public static void LoadData_Review()
     {
-        if (PlayerPrefs.HasKey("User_Review").Equals(true))
+        if (PlayerPrefs.HasKey("User_Review"))
         {
             mReviewClear = PlayerPrefs.GetInt("User_Review");
         }
@@ -1174,7 +1173,7 @@ public class GameManager : Singleton<GameManager>
     // 지난 접속 시간
     public static void LoadData_ExitDataTime()
     {
-        if (PlayerPrefs.HasKey("User_ExitDataTime").Equals(true))
+        if (PlayerPrefs.HasKey("User_ExitDataTime"))
         {
             mExitDataTime = PlayerPrefs.GetString("User_ExitDataTime");
         }
@@ -1182,7 +1181,7 @@ public class GameManager : Singleton<GameManager>
 
     public static void LoadData_FreeCoinTimer()
     {
-        if (PlayerPrefs.HasKey("User_FreeCoinTimer").Equals(true))
+        if (PlayerPrefs.HasKey("User_FreeCoinTimer"))
         {
             mFreeCoinTimer = PlayerPrefs.GetFloat("User_FreeCoinTimer");
         }
@@ -1190,7 +1189,7 @@ public class GameManager : Singleton<GameManager>
 
     public static void LoadData_ReadyFreeCoin()
     {
-        if (PlayerPrefs.HasKey("User_ReadyFreeCoin").Equals(true))
+        if (PlayerPrefs.HasKey("User_ReadyFreeCoin"))
         {
             mIsReadyFreeCoin = PlayerPrefs.GetInt("User_ReadyFreeCoin");
         }
@@ -1198,7 +1197,7 @@ public class GameManager : Singleton<GameManager>
 
     public static void LoadData_TotalScore()
     {
-        if (PlayerPrefs.HasKey("User_TotalScore").Equals(true))
+        if (PlayerPrefs.HasKey("User_TotalScore"))
         {
             mUser_TotalScore = PlayerPrefs.GetInt("User_TotalScore");
         }
