@@ -611,7 +611,7 @@ public class Flight_User : FlightObjectControl
                 {
                     // Progress within the current level, e.g. thresholds 100 and 300 with 200 exp
                     // give 0.5.
-                    float tCurrentExp_Percent = (float)(mGetTotalExp - Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level - 1]) / (float)(Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level] - Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level - 1]);
+                    float tCurrentExp_Percent = (float)(mGetTotalExp - Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level - 1]) / (Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level] - Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level - 1]);
 
                     Singleton<CachedManager>.instance.mUserExp_Gauge.fillAmount = tCurrentExp_Percent;
 
@@ -627,7 +627,7 @@ public class Flight_User : FlightObjectControl
             }
             else
             {
-                float tCurrentExp_Percent = (float)(mGetTotalExp - Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level - 1]) / (float)(Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level] - Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level - 1]);
+                float tCurrentExp_Percent = (float)(mGetTotalExp - Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level - 1]) / (Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level] - Singleton<StatData>.instance.LevelUp_EXP[mFlight_Level - 1]);
 
                 Singleton<CachedManager>.instance.mUserExp_Gauge.fillAmount = tCurrentExp_Percent;
             }
@@ -718,8 +718,7 @@ public class Flight_User : FlightObjectControl
         if (mIsSkillReady)
         {
             // Restarts the cooldown at exactly the full skill cooldown time.
-            mCurrentSkillCoolTimer = 0;
-            mCurrentSkillCoolTimer += mSpecialCoolTime;
+            mCurrentSkillCoolTimer = mSpecialCoolTime;
 
             mIsActiveSkillBtn = false;
             Singleton<CachedManager>.instance.mSkillBtn_Img.enabled = false;

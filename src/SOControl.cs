@@ -172,7 +172,7 @@ public class SOControl : ObjectBase
             }
 
             // For example, 30 of 40 HP left gives a fill of 0.75.
-            mHPGauge.fillAmount = (float)mObject_NowHP / (float)mObject_MaxHP;
+            mHPGauge.fillAmount = (float)mObject_NowHP / mObject_MaxHP;
             mIsDestroy = true; // 원형 파괴 상태 true
             mScoreObjectAnimator.SetTrigger("DoDestroy"); // 원형 파괴 애니메이션 가동
 
@@ -195,7 +195,7 @@ public class SOControl : ObjectBase
                 mHPGaugeObject.SetActive(true); // 체력 게이지를 활성화
             }
 
-            mHPGauge.fillAmount = (float)mObject_NowHP / (float)mObject_MaxHP;
+            mHPGauge.fillAmount = (float)mObject_NowHP / mObject_MaxHP;
             DoHitAni(); // 피격 애니메이션 가동
         }
     }
@@ -220,7 +220,7 @@ public class SOControl : ObjectBase
                 mHPGaugeObject.SetActive(true); // 체력 게이지를 활성화
             }
 
-            mHPGauge.fillAmount = (float)mObject_NowHP / (float)mObject_MaxHP;
+            mHPGauge.fillAmount = (float)mObject_NowHP / mObject_MaxHP;
             mIsDestroy = true; // 원형 파괴 상태 true
             mScoreObjectAnimator.SetTrigger("DoDestroy"); // 원형 파괴 애니메이션 가동
 
@@ -240,7 +240,7 @@ public class SOControl : ObjectBase
                 mHPGaugeObject.SetActive(true); // 체력 게이지를 활성화
             }
 
-            mHPGauge.fillAmount = (float)mObject_NowHP / (float)mObject_MaxHP;
+            mHPGauge.fillAmount = (float)mObject_NowHP / mObject_MaxHP;
             DoHitAni(); // 피격 애니메이션 가동
         }
     }
