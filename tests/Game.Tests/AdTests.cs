@@ -3,7 +3,7 @@ using Xunit;
 
 public class AdTests : GameTest
 {
-    // Job 16: unpaid, no ad is ready and nothing is granted.
+    // Unpaid, no ad is ready and nothing is granted.
     [Fact]
     public void UnpaidAdsGrantNothing()
     {
@@ -17,7 +17,7 @@ public class AdTests : GameTest
         Assert.Empty(GameManager.mUserList);
     }
 
-    // Job 16: a finished view grants free coins, the match's coins again, or a trial plane.
+    // A finished view grants free coins, the match's coins again, or a trial plane.
     [Fact]
     public void FinishedAdsGrantTheirRewards()
     {

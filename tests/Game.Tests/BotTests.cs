@@ -4,7 +4,7 @@ using Xunit;
 
 public class BotTests : GameTest
 {
-    // Job 9: bots fly and fire; a level-up spends its points on skills; a destroyed bot starts
+    // Bots fly and fire; a level-up spends its points on skills; a destroyed bot starts
     // again at level 1 a few seconds later.
     [Fact]
     public void BotsFlyFightLevelAndRespawn()

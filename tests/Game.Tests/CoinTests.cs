@@ -4,7 +4,7 @@ using Xunit;
 
 public class CoinTests : GameTest
 {
-    // Job 14: a plane is bought for its price, exactly what the wallet holds is enough, and the
+    // A plane is bought for its price, exactly what the wallet holds is enough, and the
     // four labels show the wallet; short of coins a toast and it stays locked.
     [Fact]
     public void BuyingAPlane()

@@ -15,7 +15,7 @@ public class ContactTests : GameTest
         return tBot;
     }
 
-    // Job 5: two planes that touch trade their body damage once, then 0.2 s of immunity.
+    // Two planes that touch trade their body damage once, then 0.2 s of immunity.
     [Fact]
     public void CrashTradesBodyDamageOnce()
     {
@@ -36,7 +36,7 @@ public class ContactTests : GameTest
         Assert.Equal(990 - b.mBodyDamage, a.mCurrentHP);
     }
 
-    // Job 5: coins go to the player's count only and move on; a wall turns a bot back; a bot
+    // Coins go to the player's count only and move on; a wall turns a bot back; a bot
     // entering the player's area chases it.
     [Fact]
     public void CoinsWallsAndChasing()

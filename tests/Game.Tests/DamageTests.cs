@@ -40,7 +40,7 @@ public class CombatTests : GameTest
         Host.Step();
     }
 
-    // Job 4: the player fires on its own; a bullet damages a shape; a destroyed shape gives its
+    // The player fires on its own; a bullet damages a shape; a destroyed shape gives its
     // experience and comes back 2 s later.
     [Fact]
     public void BulletsBreakShapesForExperience()

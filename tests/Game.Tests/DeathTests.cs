@@ -11,7 +11,7 @@ public class DeathTests : GameTest
         Host.Run(0.2f);
     }
 
-    // Job 10: up to level 5, death opens the result window.
+    // Up to level 5, death opens the result window.
     [Fact]
     public void LowLevelDeathShowsTheResult()
     {
@@ -31,7 +31,7 @@ public class DeathTests : GameTest
         Assert.Equal("253", Cached.mUserCoin_Text[1].text);
     }
 
-    // Job 10: above level 5, continue pays its price and revives with half the experience, the
+    // Above level 5, continue pays its price and revives with half the experience, the
     // level, grade and skill points it gives.
     [Fact]
     public void ContinueRevivesWithKeptExperience()
@@ -81,7 +81,7 @@ public class DeathTests : GameTest
         Assert.False(Player.mAI_ContactArea.activeSelf);
     }
 
-    // Job 11: retry removes the dead player and starts again with a new plane and reset bots.
+    // Retry removes the dead player and starts again with a new plane and reset bots.
     [Fact]
     public void RetryStartsANewMatch()
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 public class EffectsTests : GameTest
 {
-    // Job 18: an effect enabled again starts from its first sprite (PlaySpriteEffect's reset is
+    // An effect enabled again starts from its first sprite (PlaySpriteEffect's reset is
     // OnEnable, as PlaySpriteRendererEffect's).
     [Fact]
     public void SpriteEffectsRestartFromTheFirstSprite()
@@ -42,7 +42,7 @@ public class EffectsTests : GameTest
         Assert.True(tObject.activeSelf);
     }
 
-    // Job 18: the FPS label shows the frame time and rate.
+    // The FPS label shows the frame time and rate.
     [Fact]
     public void FpsLabel()
     {

@@ -8,7 +8,7 @@ public class FlightTests : GameTest
         return (tFlight.mpFlightHeadTrans.position - tFlight.mpFlightTrans.position).normalized;
     }
 
-    // Job 3: the joystick turns the plane, a released stick keeps the heading, the map's edge
+    // The joystick turns the plane, a released stick keeps the heading, the map's edge
     // holds it and the camera follows.
     [Fact]
     public void JoystickSteersWithinTheMap()

@@ -4,7 +4,7 @@ using Xunit;
 
 public class HudTests : GameTest
 {
-    // Job 13: every frame the cursors show, in rank order, the bots other than the leader and the
+    // Every frame the cursors show, in rank order, the bots other than the leader and the
     // killer; the rest are parked.
     [Fact]
     public void MiniMapFillsCursorsInOrderAndParksTheRest()

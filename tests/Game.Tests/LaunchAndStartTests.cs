@@ -5,7 +5,7 @@ using Xunit;
 
 public class LaunchAndStartTests : GameTest
 {
-    // Job 1: a first run saves the defaults; English names outside Korea.
+    // A first run saves the defaults; English names outside Korea.
     [Fact]
     public void FirstLaunchSavesDefaults()
     {
@@ -20,7 +20,7 @@ public class LaunchAndStartTests : GameTest
         Assert.Equal("START", GameManager.mLanguage.mUIText[0].text);
     }
 
-    // Job 1: a saved game is loaded; a Korean locale gives Korean texts; sound follows the option.
+    // A saved game is loaded; a Korean locale gives Korean texts; sound follows the option.
     [Fact]
     public void LaunchLoadsSaveInKorean()
     {
@@ -46,7 +46,7 @@ public class LaunchAndStartTests : GameTest
         Assert.Equal("시작", GameManager.mLanguage.mUIText[0].text);
     }
 
-    // Job 2: the player's plane of the chosen type, 25 named bots, shapes, coins and the ranking.
+    // The player's plane of the chosen type, 25 named bots, shapes, coins and the ranking.
     [Fact]
     public void StartSpawnsTheMatch()
     {
@@ -76,7 +76,7 @@ public class LaunchAndStartTests : GameTest
         Assert.Same(Cached.mFlight_RankIcon[0], GameManager.mUserList[0].mFlight_Profile_Icon.sprite);
     }
 
-    // Job 2: a locked plane does not start.
+    // A locked plane does not start.
     [Fact]
     public void LockedPlaneDoesNotStart()
     {

@@ -6,7 +6,7 @@ public class LevelTests : GameTest
 {
     private static int[] Exp => Singleton<StatData>.instance.LevelUp_EXP;
 
-    // Job 6: one gain passes several levels; the HUD, skill points, skill-up menu, grade and
+    // One gain passes several levels; the HUD, skill points, skill-up menu, grade and
     // achievements follow.
     [Fact]
     public void OneGainPassesSeveralLevels()

@@ -5,7 +5,7 @@ using Xunit;
 
 public class NotificationTests : GameTest
 {
-    // Job 17: going to the background leaves one reminder, at 18:00 three days on.
+    // Going to the background leaves one reminder, at 18:00 three days on.
     [Fact]
     public void PauseSchedulesOneReminder()
     {
@@ -19,7 +19,7 @@ public class NotificationTests : GameTest
         Assert.Equal(18, (DateTime.Now + tReminder.Delay).AddSeconds(30).Hour);
     }
 
-    // Job 17: a toast goes through the Android plugin.
+    // A toast goes through the Android plugin.
     [Fact]
     public void ToastGoesToTheDevice()
     {

@@ -11,7 +11,7 @@ public class OldBranchTests : GameTest
         return tObject.AddComponent<T>();
     }
 
-    // Job 19: the older SOControl shape hands score and experience to an ActorControl, and
+    // The older SOControl shape hands score and experience to an ActorControl, and
     // resets 2 s after being destroyed.
     [Fact]
     public void SOControlScoresToActor()
@@ -44,7 +44,7 @@ public class OldBranchTests : GameTest
         Assert.Equal("ReStart", tShape.mScoreObjectAnimator.state);
     }
 
-    // Job 19: FlightObject ignores its own side's missiles, rewards its killer, and trades a
+    // FlightObject ignores its own side's missiles, rewards its killer, and trades a
     // crash once per 0.2 s.
     [Fact]
     public void FlightObjectDamageToActor()

@@ -3,7 +3,7 @@ using Xunit;
 
 public class RankingTests : GameTest
 {
-    // Job 12: the top five with scores; the player's own row in its place with its frame; the
+    // The top five with scores; the player's own row in its place with its frame; the
     // leader's crown and the killer's skull.
     [Fact]
     public void PlayerInTheTopFive()

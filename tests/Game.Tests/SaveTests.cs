@@ -4,7 +4,7 @@ using Xunit;
 
 public class SaveTests : GameTest
 {
-    // Job 15: every saved value comes back on the next launch; quit saves.
+    // Every saved value comes back on the next launch; quit saves.
     [Fact]
     public void EverySavedValueLoads()
     {

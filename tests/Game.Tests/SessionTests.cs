@@ -4,7 +4,7 @@ using Xunit;
 
 public class SessionTests : GameTest
 {
-    // Job 20: every game over reports the play time since the start or the retry.
+    // Every game over reports the play time since the start or the retry.
     [Fact]
     public void EveryGameOverReportsItsPlayTime()
     {
@@ -19,7 +19,7 @@ public class SessionTests : GameTest
         Assert.Equal(new[] { 5, 4 }, tEvents);
     }
 
-    // Job 15: on resume the audio listener follows the sound option.
+    // On resume the audio listener follows the sound option.
     [Fact]
     public void ResumeKeepsSoundOff()
     {
@@ -30,7 +30,7 @@ public class SessionTests : GameTest
         Assert.False(Cached.Camera_AudioListener.enabled);
     }
 
-    // Job 20: the typed nickname names the player's plane and is saved; buttons click.
+    // The typed nickname names the player's plane and is saved; buttons click.
     [Fact]
     public void NicknameAndButtonSound()
     {
@@ -44,7 +44,7 @@ public class SessionTests : GameTest
         Assert.Equal("mButton_Clip", Singleton<SoundManager>.instance.mEffectSource.played[0].name);
     }
 
-    // Job 20: signing in reports the achievements already earned.
+    // Signing in reports the achievements already earned.
     [Fact]
     public void SignInReportsEarnedAchievements()
     {

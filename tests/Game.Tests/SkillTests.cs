@@ -4,7 +4,7 @@ using Xunit;
 
 public class SkillUpTests : GameTest
 {
-    // Job 7: each button raises its skill and the stat it stands for; 7 shortens the cooldown.
+    // Each button raises its skill and the stat it stands for; 7 shortens the cooldown.
     [Fact]
     public void SkillUpButtonsRaiseStats()
     {
@@ -65,7 +65,7 @@ public class SkillTests : GameTest
         return Enumerable.Range(0, tInGame.childCount).Select(tInGame.GetChild).Count(t => t.gameObject.activeSelf && t.gameObject.GetComponent<Bullet>() != null);
     }
 
-    // Job 8: the button shows when the cooldown is over, fires the plane's skill and cools down.
+    // The button shows when the cooldown is over, fires the plane's skill and cools down.
     [Fact]
     public void SkillButtonHealsAndCoolsDown()
     {
